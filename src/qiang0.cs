@@ -10,6 +10,7 @@ public class qiang0 : MonoBehaviour {
     public UIPlaySound[] ui_playSound;
 
 	void Start () {
+        kaiguan();
         showgoid();
 	}
 	

@@ -39,6 +39,7 @@ public class qiang1 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+        kaiguan();
         // Restores the gun that was shown before opening the top-up screen; back() resets it to 0.
         i_SelectGunType = PlayerPrefs.GetInt("SelectGunId");
         // loadGun has to run first, because it sets GunTypeNumber, which bounds you().

@@ -30,6 +30,7 @@ public class uikaishiManager : MonoBehaviour {
 	}
 	
 	private void Start(){
+		kaiguan();
 
 	}
 	

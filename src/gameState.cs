@@ -1,0 +1,6 @@
+public enum gameState {
+	gameReady,
+	gamebegin,
+	gamePause,
+	gameOver
+}
