@@ -110,7 +110,7 @@ public static partial class Scenes
             for (int j = 0; j <= i; j++) Button(x.ui_CurveLevel[i], "level" + j, manager);
         }
         string[] endless = { "endlessBoss", "endlessRescue", "endlessSurvival" };
-        for (int i = 0; i < 3; i++) x.ui_EndlessLevel[i] = Button(map, endless[i], manager);
+        for (int i = 0; i < 3; i++) x.ui_EndlessLevel[i] = Button(map, endless[i], manager, false);
         x.ui_dragobj = Add<UIDragObject>("drag", ui);
         x.ui_dragobj.target = map.transform;
         Button(ui, "shoping", manager);
@@ -131,6 +131,8 @@ public static partial class Scenes
             Obj("gun" + g, x.zhuGun, false);
             Obj("gun" + g, x.ciGun, false);
         }
+        x.zhuGun.AddComponent<zixuan>().zizhuansu = 1;
+        x.ciGun.AddComponent<zixuan>().zizhuansu = 1;
         x.shengyinObj = new[] { Sound("music", null, 60, true) };
         x.ui_playSound = Clicks();
         Add<toudongbeijing>("toudongbeijing").beijingtu = map;
