@@ -208,15 +208,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void SoundOffStartsEveryMenuScreenMuted()
+    public void SoundOffStartsEveryScreenMuted()
     {
         Host h = Start();
-        foreach (string c in new[] { "guanyin", "playgame", "touch", "fanhui", "playgame", "touch", "shoping", "chongzhi", "back", "juji" })
+        foreach (string c in new[] { "guanyin", "playgame", "touch", "fanhui", "playgame", "touch", "shoping", "chongzhi", "back", "juji", "back", "back", "level0", "playgame" })
         {
             string s = h.Do(c);
             Assert.Matches("sound: sources 0, buttons 0?\n", s);
         }
-        Assert.Equal("qiangscene1", Scene);
+        Assert.Equal("scene1", Scene);
     }
 
     [Fact]
