@@ -51,7 +51,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying { get { return playing != null; } }
         public bool IsPlaying(string name) { return playing != null && playing == this[name]; }
 
         public bool Play(string animation)

@@ -43,7 +43,6 @@ namespace UnityEngine
         internal bool asset;
         readonly Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
