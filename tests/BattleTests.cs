@@ -10,11 +10,6 @@ public class BattleTests
 
     static string Text(string label) { return GameObject.Find(label).GetComponent<UILabel>().text; }
 
-    static void WaitFor(Host host, Func<bool> done, int seconds = 90)
-    {
-        for (int i = 0; i < seconds * 2 && !done(); i++) host.Do("wait 0.5");
-        Assert.True(done());
-    }
 
     [Fact]
     public void EachLevelStartsWithItsSpawnsCameraPointAndHud()
@@ -149,7 +144,7 @@ public class BattleTests
             Assert.Equal("bullet(Clone)", GameObject.Find("MainCamera").transform.parent.name);
             Assert.Equal("3", Text("combocount"));
             Vector3 gun = GameObject.Find("shouqiang").transform.position;
-            WaitFor(host, () => GameObject.Find("shengli") != null);
+            host.WaitFor(() => GameObject.Find("shengli") != null);
             Assert.Equal(gun, GameObject.Find("shouqiang").transform.position);
         }
         finally { Console.SetOut(console); }
@@ -192,11 +187,11 @@ public class BattleTests
     public void AnEnemyReachingItsHostageLosesTheLevelAndTheShopOpensOnTheRecommendedGun()
     {
         Host host = Aiming.Battle("level1");
-        WaitFor(host, () => gameManager.gamemanager.gamestate == gameState.gameOver);
+        host.WaitFor(() => gameManager.gamemanager.gamestate == gameState.gameOver);
         Transform hostage = Aiming.Children("hostageParent").First(h => h.FindChild("hostage").GetComponent<Animation>().IsPlaying("siwang"));
+        host.Do("wait 3.5");
         Transform cam = GameObject.Find("MainCamera").transform;
         Assert.True(Vector3.Dot((cam.rotation * Vector3.forward).normalized, (hostage.position - cam.position).normalized) > 0.999f);
-        host.Do("wait 3");
         Assert.Equal("beast", Text("recommended"));
         Assert.NotNull(GameObject.Find("recommendedgun1"));
         host.Do("shop");
@@ -208,7 +203,7 @@ public class BattleTests
     public void OnTargetLevelsTheAttackFlashesAndDropsTheCamera()
     {
         Host host = Aiming.Battle("level2");
-        WaitFor(host, () => gameManager.gamemanager.gamestate == gameState.gameOver);
+        host.WaitFor(() => gameManager.gamemanager.gamestate == gameState.gameOver);
         Assert.NotNull(GameObject.Find("flash"));
         host.Do("wait 2");
         Assert.Null(GameObject.Find("flash"));

@@ -9,11 +9,6 @@ public class LevelRuleTests
 
     static Transform Boss() { return GameObject.Find("bossParent").transform.FindChild("boss"); }
 
-    static void WaitFor(Host host, Func<bool> done, int seconds = 90)
-    {
-        for (int i = 0; i < seconds * 2 && !done(); i++) host.Do("wait 0.5");
-        Assert.True(done());
-    }
 
     static string[] Open(Transform boss)
     {
@@ -43,7 +38,7 @@ public class LevelRuleTests
         host.ShootAt(boss.Part("weakness2"));
         Assert.Equal(coins + 200, playerManager.playermanager.cjinbi);
         Assert.Equal("bullet(Clone)", GameObject.Find("MainCamera").transform.parent.name);
-        WaitFor(host, () => GameObject.Find("shengli") != null);
+        host.WaitFor(() => GameObject.Find("shengli") != null);
         Assert.True(anim.IsPlaying("bosssiwang") || anim["bosssiwang"].time > 0);
         Assert.Equal(1, PlayerPrefs.GetInt("endlesslevel") > 0 ? 1 : 0);
         Assert.Equal(3, PlayerPrefs.GetInt("showlevel"));
@@ -75,7 +70,7 @@ public class LevelRuleTests
             Assert.Equal("siwangboss", boss.name);
         }
         Assert.Equal(26 + 3, Boss().GetComponent<NavMeshAgent>().speed);
-        WaitFor(host, () => GameObject.Find("shengli") != null);
+        host.WaitFor(() => GameObject.Find("shengli") != null);
         host.Do("wait 2");
         Assert.Equal("400", GameObject.Find("coins").GetComponent<UILabel>().text);
         Assert.Equal(400, PlayerPrefs.GetInt("gold"));
@@ -121,7 +116,7 @@ public class LevelRuleTests
         Assert.True(Vector3.Distance(infected.transform.position, infected.mubiao.position) < before - 4);
         Assert.Contains(infected.mubiao.gameObject, enemyManager.enemymanager.targetHostage);
         host.KillAll();
-        WaitFor(host, () => GameObject.Find("shengli") != null);
+        host.WaitFor(() => GameObject.Find("shengli") != null);
         Assert.Equal("4", GameObject.Find("kills").GetComponent<UILabel>().text);
     }
 
@@ -138,7 +133,7 @@ public class LevelRuleTests
         Assert.Equal(120, Aiming.Children("enemyParent").Last().GetComponent<AIproperty>().aiBlood);
         host.ShootAt(Aiming.Living("enemyParent")[0].Part("shen"));
         Assert.Equal(50, playerManager.playermanager.cjinbi);
-        WaitFor(host, () => GameObject.Find("shengli") != null);
+        host.WaitFor(() => GameObject.Find("shengli") != null);
         Assert.Equal(50, PlayerPrefs.GetInt("gold"));
         Assert.Equal(0, PlayerPrefs.GetInt("wujin"));
     }
@@ -152,7 +147,7 @@ public class LevelRuleTests
         Assert.Equal(5, spawned.Length);
         Assert.Equal(120, spawned.Last().GetComponent<AIproperty>().aiBlood);
         Assert.Equal(GameObject.Find("target").transform, spawned.Last().GetComponent<enemymove>().mubiao);
-        WaitFor(host, () => GameObject.Find("shengli") != null);
+        host.WaitFor(() => GameObject.Find("shengli") != null);
         Assert.NotNull(GameObject.Find("xiaguan"));
     }
 
@@ -169,7 +164,7 @@ public class LevelRuleTests
         Assert.True(GameObject.Find("pass").GetComponent<AudioSource>().isPlaying);
         Assert.All(Aiming.Children("enemyParent").Where(e => e.GetComponent<AIproperty>().aiBlood > 0),
             e => Assert.Equal(0, e.FindChild("enemy").GetComponent<Animation>()[e.GetComponent<AIproperty>().str_anim].speed));
-        WaitFor(host, () => GameObject.Find("shengli") != null);
+        host.WaitFor(() => GameObject.Find("shengli") != null);
         Assert.Equal(3, PlayerPrefs.GetInt("endlesslevel"));
     }
 }

@@ -23,6 +23,13 @@ public static class Play
         Assert.Equal(0, Engine.errors);
         return screen;
     }
+
+    /// <summary>Lets time pass, half a second at a time, until the condition holds.</summary>
+    public static void WaitFor(this Host host, System.Func<bool> done, int seconds = 90)
+    {
+        for (int i = 0; i < seconds * 2 && !done(); i++) host.Do("wait 0.5");
+        Assert.True(done());
+    }
 }
 
 public static class Aiming
