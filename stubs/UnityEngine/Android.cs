@@ -14,7 +14,6 @@ namespace UnityEngine
         {
             type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).FirstOrDefault(t => t != null);
             if (type == null) throw new Exception("AndroidJavaException: java.lang.ClassNotFoundException: " + className);
-            if (!type.IsAbstract) Activator.CreateInstance(type, args);
         }
 
         public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
