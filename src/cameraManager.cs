@@ -51,8 +51,8 @@ public class cameraManager : MonoBehaviour {
 				// narrowing, 50% while widening.
 				secondaryCameraMoveSpeed-=(secondaryCameraMoveSpeed-cameraMoveSpeed)*(cameraMoveSpeed<secondaryCameraMoveSpeed?0.2f:0.5f);
 				//知道接近目标	
-				if(cameraMoveSpeed>=secondaryCameraMoveSpeed){
-					cameraMoveSpeed=secondaryCameraMoveSpeed;
+				if(Mathf.Abs(cameraMoveSpeed-secondaryCameraMoveSpeed)<0.01f){
+					secondaryCameraMoveSpeed=cameraMoveSpeed;
 				}
 				//给摄像机实际能看到的范围大小赋值
 				camObj.fieldOfView=secondaryCameraMoveSpeed;

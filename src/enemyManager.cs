@@ -366,8 +366,8 @@ public class enemyManager : MonoBehaviour
     /// </summary>
     public void copyboss()
     {
-        // b_teshuBoss is set from outside; after more than 5 seconds one boss is summoned and the
-        // flag cleared. bosstime is never reset, so a later request summons on the next frame.
+        // b_teshuBoss is set from outside; after more than 5 seconds one boss is summoned, the
+        // flag cleared and bosstime reset, so each request waits its own 5 seconds.
         if(b_teshuBoss)
         {
             bosstime += Time.deltaTime;
@@ -375,6 +375,7 @@ public class enemyManager : MonoBehaviour
             {
                 levelBossTwo();
                 b_teshuBoss = false;
+                bosstime = 0;
             }
         }
     }

@@ -81,10 +81,10 @@ public class enemymove : MonoBehaviour {
 		}else if(mubiaobool==4){
 
 			paqitime+=Time.deltaTime;
-			// After wayFindingOff the agent stays disabled; after 3 seconds this only switches to
-			// walking and state 1, so shoujiWayFindingOn or the infection path must re-enable the
-			// NavMeshAgent for SetDestination to work.
+			// After 3 seconds the enemy walks again in state 1, with the NavMeshAgent that
+			// wayFindingOff disabled turned back on.
 			if(paqitime>3){
+				gameObject.GetComponent<NavMeshAgent>().enabled=true;
 				movementManager.movementmanager.movementEnemyPlay(gameObject,"zou");
 				gameObject.GetComponent<AIproperty>().str_anim="zou";
 				mubiaobool=1;
@@ -157,8 +157,9 @@ public class enemymove : MonoBehaviour {
 		}else if(i_infected==3){
 			infectedTime+=Time.deltaTime;
 			// Once the paqi clip finishes, the infected person walks again by returning to state
-			// 1.
+			// 1 with its NavMeshAgent on.
 			if(infectedTime>gameObject.transform.FindChild("enemy").GetComponent<Animation>().animation["paqi"].clip.length){
+				gameObject.GetComponent<NavMeshAgent>().enabled=true;
 				movementManager.movementmanager.movementEnemyPlay(gameObject, "zou");
                 gameObject.GetComponent<AIproperty>().str_anim = "zou";
 				mubiaobool=1;

@@ -815,6 +815,7 @@ public class playerManager : MonoBehaviour {
 		else if (gunzhuangtai == 3)
 		{
 			zidanjiazai();
+			uigameManager.uigamemanager.showzidanNumber();
 			gunzhuangtai = 4;
 			gunChange = false;
 		}

@@ -63,6 +63,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void AnEnemyHitAsItsSpawnWaitEndsWalksOnWhenTheWaitEnds()
+    {
+        Host host = Aiming.Battle("level1");
+        host.Do("wait 2.3");
+        Transform enemy = Aiming.Living("enemyParent")[0];
+        host.ShootAt(enemy.Part("shen"));
+        Assert.Equal(100, enemy.GetComponent<AIproperty>().aiBlood);
+        host.Do("wait 0.5");
+        Vector3 at = enemy.position;
+        host.Do("wait 0.4");
+        Assert.True(Vector3.Distance(at, enemy.position) > 1);
+    }
+
+    [Fact]
     public void MissesLeaveAMarkAndEachShotTakesARoundThenWaitsTheRatioAndEmptyGunsReload()
     {
         Host host = Aiming.Battle("level0");

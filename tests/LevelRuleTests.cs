@@ -121,6 +121,21 @@ public class LevelRuleTests
     }
 
     [Fact]
+    public void AnInfectedHitWhileCrawlingWalksOnWhenTheCrawlEnds()
+    {
+        Host host = Aiming.Battle("level4");
+        enemymove infected = Aiming.Children("enemyParent").Select(e => e.GetComponent<enemymove>()).OrderBy(e => e.suijidaoditime).First();
+        host.Do("wait " + (2 + infected.suijidaoditime), "wait 4.6", "wait 1.2");
+        host.ShootAt(infected.transform.Part("shen"));
+        Assert.Equal(300, infected.GetComponent<AIproperty>().aiBlood);
+        host.Do("wait 0.5");
+        Assert.True(infected.transform.FindChild("enemy").GetComponent<Animation>().IsPlaying("zou"));
+        Vector3 at = infected.transform.position;
+        host.Do("wait 0.4");
+        Assert.True(Vector3.Distance(at, infected.transform.position) > 1);
+    }
+
+    [Fact]
     public void EndlessRescueSendsAStrongerEnemyEveryFiveSecondsAndEndsWonWhenOneReachesAHostage()
     {
         Host host = Aiming.Battle("endlessRescue", Epic);

@@ -89,6 +89,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
     }
 
